@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour; attaching it adds nothing.
+/// </summary>
+public class RadarPulse : MonoBehaviour 
+{		
+	
+}
