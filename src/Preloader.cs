@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class Preloader : MonoBehaviour 
 {
-	public float seconds = 1;
+	public float seconds = 0.5f;
 
 	IEnumerator Start () 
 	{

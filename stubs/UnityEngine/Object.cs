@@ -149,7 +149,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal bool activeInHierarchy
+		public bool activeInHierarchy
 		{
 			get { return !destroyed && activeSelf && (trans.parent == null || trans.parent.gameObject.activeInHierarchy); }
 		}
