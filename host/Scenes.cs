@@ -148,6 +148,8 @@ namespace Host
 			sm.returnButton = new Texture2D("return");
 			sm.nextInvasionButton = new Texture2D("nextInvasion");
 			sm.mainMenuClip = Clip("mainMenuMusic", 60);
+			// Volumes within AudioSource's 0 to 1, which the mute toggles switch between.
+			sm.musicVolume = sm.effectsVolume = 1;
 			m.AddComponent<Attributes>();
 			m.AddComponent<Save>();
 			m.AddComponent<SaveData>();
