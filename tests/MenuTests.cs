@@ -5,18 +5,9 @@ using Xunit;
 
 public class MenuTests
 {
-	/// <summary>A touch that NewStartMenu and SelectPlanet see: they read touches in FixedUpdate,
-	/// 50 ticks a second against 60 frames, so every sixth frame has no tick and a touch begun on it
-	/// is missed (as in Unity). Menus run at time scale 1 from time 0, so frames = time * 60.</summary>
-	static void Tap(Session s, string name)
-	{
-		if (Math.Round(Time.time * 60) % 6 == 0) s.Wait(1 / 60f);
-		Assert.Equal("", s.Touch(name, 0));
-	}
-
 	static void Press(Session s, string name, bool touch)
 	{
-		if (touch) Tap(s, name);
+		if (touch) Assert.Equal("", s.Touch(name, 0));
 		else Assert.Equal("", s.Click(name, 0));
 		s.Wait(0.05f);
 	}
