@@ -84,7 +84,7 @@ public class Item : MonoBehaviour
 			//slows all projectiles
 			else if (itemType == ITEM.SLOW)
 			{
-				isSlow = true;
+				instance.isSlow = true;
 			}
 			//adds shields
 			else if (itemType == ITEM.SHIELDBOUNS)

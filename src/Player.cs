@@ -192,6 +192,8 @@ public class Player : MonoBehaviour {
     void Update()
     {
         mousePos = Input.mousePosition;
+        if (emitInvunerable)
+            PlayInvunerable();
 
     }
 
