@@ -148,6 +148,8 @@ namespace Host
 					s.AppendFormat("  object {0} [{1}] {2}{3}{4}\n", go.name, go.tag, go.transform.position,
 						r.material.mainTexture == null ? "" : " " + r.material.mainTexture.name,
 						go.transform.localScale.magnitude == 0 ? " (scaled to 0)" : "");
+				ParticleEmitter pe = go.particleEmitter;
+				if (pe != null && pe.emit) s.AppendFormat("  particles {0} {1} radius {2}\n", go.name, go.transform.position, pe.radius);
 			}
 			return s.ToString();
 		}
