@@ -163,7 +163,7 @@ public class StartMenu : MonoBehaviour {
 				{
 					// While the game is paused this tells a finished wave, which shows the stats,
 					// apart from a death, which moves to GAMEOVER.
-					if(SpawnMissles.instance.AllEnemiesDead() && SpawnMissles.instance.ChangeWave && Player.instance.health > 0)
+					if(SpawnMissles.instance.AllEnemiesDead() && SpawnMissles.instance.ChangeWave && Player.instance.health > 0 && !InvasionComplete.instance.displayButtons)
 					{
 						InvasionComplete.instance.enableTimer = true;
 						InvasionComplete.instance.DisplayStats ();
