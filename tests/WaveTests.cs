@@ -83,6 +83,7 @@ public class WaveTests
 		Session s = Play.Game();
 		if (defend) Defend(s, () => Time.timeScale == 0, 60, "Missle", "Asteroid");
 		Assert.True(Until(s, () => Time.timeScale == 0, 60));
+		// StartMenu shows the stats on the frame after time stops.
 		s.Wait(0.05f);
 		return s;
 	}
