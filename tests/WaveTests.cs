@@ -345,7 +345,7 @@ public class WaveTests
 		Assert.Contains("object ForceField [Force Field] (0.00, 0.00, 0.00) forceField\n", show);
 		Assert.True(Until(s, () => HUD.instance.GetShields() == 0, 40));
 		Assert.InRange(Player.instance.health, 9.99f, 10.01f);
-		Assert.Equal(Vector3.zero, field.transform.localScale);
+		Assert.Equal(new Vector3(0, 0, 0), field.transform.localScale);
 		var alphas = new List<double> { 1 };
 		for (int i = 0; i < 60; i++)
 		{

@@ -173,8 +173,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Send(GameObject go, string message) { SendAll(go, message); }
-
 		/// <summary>Calls the named message, at any access level, as the engine does; an exception is
 		/// printed and the frame goes on.</summary>
 		internal static void Send(MonoBehaviour mb, string message, params object[] args)

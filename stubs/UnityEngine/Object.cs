@@ -184,8 +184,6 @@ namespace UnityEngine
 
 		public bool CompareTag(string t) { return tag == t; }
 
-		public void SendMessage(string methodName) { Engine.Send(this, methodName); }
-
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
