@@ -125,9 +125,8 @@ namespace Host
 			GUITexture gt = go.guiTexture;
 			if (gt != null)
 			{
-				Vector3 p = go.transform.position;
-				Rect r = gt.pixelInset;
-				return new Vector3(p.x * Screen.width + r.x + r.width / 2, p.y * Screen.height + r.y + r.height / 2, 0);
+				Rect r = gt.GetScreenRect();
+				return new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
 			}
 			return Camera.main.WorldToScreenPoint(go.transform.position);
 		}

@@ -227,10 +227,10 @@ namespace UnityEngine
 		/// <summary>True where the point lies on the element's screen rectangle while it shows.</summary>
 		public bool HitTest(Vector3 screenPosition)
 		{
-			return enabled && gameObject.activeInHierarchy && ScreenRect.Contains(screenPosition);
+			return enabled && gameObject.activeInHierarchy && GetScreenRect().Contains(screenPosition);
 		}
 
-		internal virtual Rect ScreenRect { get { return new Rect(0, 0, 0, 0); } }
+		public virtual Rect GetScreenRect() { return new Rect(0, 0, 0, 0); }
 	}
 
 	public sealed class GUITexture : GUIElement
@@ -239,13 +239,10 @@ namespace UnityEngine
 		public Rect pixelInset;
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
 
-		internal override Rect ScreenRect
+		public override Rect GetScreenRect()
 		{
-			get
-			{
-				Vector3 p = transform.position;
-				return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
-			}
+			Vector3 p = transform.position;
+			return new Rect(p.x * Screen.width + pixelInset.x, p.y * Screen.height + pixelInset.y, pixelInset.width, pixelInset.height);
 		}
 	}
 

@@ -316,13 +316,14 @@ namespace UnityEngine
 					go.transform.position = go.transform.position + rb.velocity * 0.02f;
 			}
 			List<Collider> cols = LiveColliders();
+			Rigidbody[] bodies = cols.ConvertAll(c => Body(c.transform)).ToArray();
 			var now = new HashSet<long>();
 			for (int i = 0; i < cols.Count; i++)
 			{
 				for (int j = i + 1; j < cols.Count; j++)
 				{
 					Collider a = cols[i], b = cols[j];
-					Rigidbody ra = Body(a.transform), rb = Body(b.transform);
+					Rigidbody ra = bodies[i], rb = bodies[j];
 					if (!(a.isTrigger || b.isTrigger) || (ra == null && rb == null) || ra == rb) continue;
 					if (Vector3.Distance(a.transform.position, b.transform.position) >= a.WorldRadius + b.WorldRadius) continue;
 					long key = ((long)a.GetHashCode() << 32) ^ (uint)b.GetHashCode();
@@ -338,7 +339,7 @@ namespace UnityEngine
 			{
 				ParticleEmitter pe = go.GetComponent<ParticleEmitter>();
 				if (pe == null || !pe.emit || !go.inScene || !go.activeInHierarchy) continue;
-				foreach (Collider c in LiveColliders())
+				foreach (Collider c in cols)
 				{
 					if (c.transform.root == go.transform.root) continue;
 					if (Vector3.Distance(c.transform.position, go.transform.position) < pe.radius + c.WorldRadius)
