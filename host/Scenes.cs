@@ -210,11 +210,11 @@ namespace Host
 			nsm.listOfOptions = new[] { NewStartMenu.MMOption.Start, NewStartMenu.MMOption.HighScores, NewStartMenu.MMOption.Credits,
 				NewStartMenu.MMOption.Options, NewStartMenu.MMOption.Achivements, NewStartMenu.MMOption.Instructions };
 			MenuButtons.MMButton[] buttons = { MenuButtons.MMButton.Start, MenuButtons.MMButton.Difficulty, MenuButtons.MMButton.Options,
-				MenuButtons.MMButton.Credits, MenuButtons.MMButton.HighScore };
+				MenuButtons.MMButton.Sound, MenuButtons.MMButton.Credits, MenuButtons.MMButton.HighScore };
 			for (int i = 0; i < buttons.Length; i++)
 			{
 				GameObject b = Obj(buttons[i] + "Button");
-				Image(b, "button" + buttons[i], 10 + i * 94, 10, 84, 40);
+				Image(b, "button" + buttons[i], 10 + i * 78, 10, 70, 40);
 				b.AddComponent<MenuButtons>().mmButton = buttons[i];
 			}
 		}

@@ -18,7 +18,7 @@ public class MenuButtons : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Difficulty enlarges the button but sets no flag; Sound, Music and Effects do nothing beyond
+	/// Difficulty enlarges the button but sets no flag; Music and Effects do nothing beyond
 	/// enlarging.
 	/// </summary>
 	void OnMouseDown()
@@ -35,6 +35,10 @@ public class MenuButtons : MonoBehaviour {
 		else if (mmButton == MMButton.Options)
 		{
 			StartMenu.instance.optionsPressed = true;
+		}
+		else if (mmButton == MMButton.Sound)
+		{
+			StartMenu.instance.soundPressed = true;
 		}
 		else if (mmButton == MMButton.Credits)
 		{
@@ -66,6 +70,10 @@ public class MenuButtons : MonoBehaviour {
 					else if (mmButton == MMButton.Options)
 					{
 						StartMenu.instance.optionsPressed = true;
+					}
+					else if (mmButton == MMButton.Sound)
+					{
+						StartMenu.instance.soundPressed = true;
 					}
 					else if (mmButton == MMButton.Credits)
 					{

@@ -50,6 +50,7 @@ public class MenuTests
 	[InlineData("StartButton", "PlanetSelect")]
 	[InlineData("DifficultyButton", "Preloader")]
 	[InlineData("OptionsButton", "Options")]
+	[InlineData("SoundButton", "Sound")]
 	[InlineData("CreditsButton", "Credits")]
 	[InlineData("HighScoreButton", "HighScores")]
 	public void MenuButtonOpensItsScene(string button, string scene)
