@@ -56,6 +56,7 @@ public class AlienShip : MonoBehaviour
 			HUD.instance.MissleDestroyed(Attributes.instance.enemyPointAmount, 1);
 			
 			Destroy(gameObject);
+			enabled = false;
 		}
 	}
 	void ShootAtPlanet ()

@@ -48,13 +48,14 @@ public class FleetShip : MonoBehaviour
 		}
 		else 
 		{
-			// Death by health gives no money text, and the points use whatever amount Attributes
-			// last stored rather than this ship's price.
+			Enemy.instance.price = price;
+			Enemy.instance.PlayMoneyText();
 			Instantiate(particleExplosion, trans.position, Quaternion.identity);
 			
 			HUD.instance.MissleDestroyed(Attributes.instance.enemyPointAmount, 1);
 			
 			Destroy(gameObject);
+			enabled = false;
 		}
 	}
 	void ShootAtPlanet ()

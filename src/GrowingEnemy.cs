@@ -87,6 +87,7 @@ public class GrowingEnemy : MonoBehaviour {
 			// enemy's price, so PlayMoneyText must run first.
 			HUD.instance.MissleDestroyed(Attributes.instance.enemyPointAmount, 1); // registers a kill so it doesnt go over the limit
 			Destroy(gameObject);
+			enabled = false;
 		}
 	}
 	void OnTriggerEnter(Collider coll) {
@@ -101,6 +102,7 @@ public class GrowingEnemy : MonoBehaviour {
 			HUD.instance.DecreaseMisslesAlive(1);
 			HUD.instance.DecreaseShields(1);
 			health = 0;
+			Destroy(gameObject);
 		}
 		else {
 			if (coll.gameObject.CompareTag("Player") == false && coll.gameObject.CompareTag("Force Field") == false && coll.gameObject.CompareTag("Lazer") == false) {
@@ -121,6 +123,7 @@ public class GrowingEnemy : MonoBehaviour {
 			HUD.instance.ResetMultiplyer(); // reset the multiplyer because it hit the player
 			HUD.instance.DecreaseMisslesAlive(1);
 			HUD.instance.RemoveLife();
+			Destroy(gameObject);
 		}
 		// checks for bombs during register hit for efficiency
 		if (coll.gameObject.CompareTag("BombColl")) {
@@ -143,6 +146,7 @@ public class GrowingEnemy : MonoBehaviour {
 		speed = speed * 0.5f;	
 	}
 	void OnParticleCollision(GameObject go) {
+		PlayMoneyText();
 		HUD.instance.MissleDestroyed(Attributes.instance.enemyPointAmount, 1);
 		Destroy(gameObject);
 	}

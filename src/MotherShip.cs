@@ -43,6 +43,7 @@ public class MotherShip : MonoBehaviour {
 			Instantiate(particleExplosion, trans.position, Quaternion.identity);
 			HUD.instance.MissleDestroyed(Attributes.instance.enemyPointAmount, 1);
 			Destroy(gameObject);
+			enabled = false;
 		}
 	}
 	void SpawnShips() {
@@ -68,6 +69,7 @@ public class MotherShip : MonoBehaviour {
 			}
 		}
 		else {
+			SpawnRareEnemies.instance.motherShipOut = false;
 			HUD.instance.ResetMultiplyer();
 			HUD.instance.DecreaseMisslesAlive(1);
 			HUD.instance.RemoveLife();

@@ -79,6 +79,7 @@ public class SplitEnemy : MonoBehaviour {
 			Instantiate(particleExplosion, trans.position, Quaternion.identity); // show explosion
 			HUD.instance.MissleDestroyed(Attributes.instance.enemyPointAmount, 1); // registers a kill so it doesnt go over the limit
 			Destroy(gameObject);
+			enabled = false;
 		}
 	}
 	void OnTriggerEnter(Collider coll) {
@@ -91,6 +92,7 @@ public class SplitEnemy : MonoBehaviour {
 			HUD.instance.DecreaseMisslesAlive(1);
 			HUD.instance.DecreaseShields(1);
 			health = 0;
+			Destroy(gameObject);
 		}
 		else {
 			if (coll.gameObject.CompareTag("Player") == false && coll.gameObject.CompareTag("Force Field") == false && coll.gameObject.CompareTag("Lazer") == false) {
@@ -109,6 +111,7 @@ public class SplitEnemy : MonoBehaviour {
 			HUD.instance.ResetMultiplyer(); // reset the multiplyer because it hit the player
 			HUD.instance.DecreaseMisslesAlive(1);
 			HUD.instance.RemoveLife();
+			Destroy(gameObject);
 		}
 	}
 	public void Slow() {

@@ -199,6 +199,38 @@ public class WaveTests
 		Assert.Contains("text MoneyText(Clone): \"$25\"", s.Show());
 	}
 
+	static GameObject Drop(GameObject prefab, float y)
+	{
+		return (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(0, y, 0), Quaternion.identity);
+	}
+
+	[Fact]
+	public void GrowingSplitAndFleetEnemiesPayTheirOwnPriceOnlyWhenKilled()
+	{
+		Session s = Play.Game();
+		GameObject[] enemies = SpawnMissles.instance.enemyGO;
+		// In the intro: a split enemy that reaches the planet neither pays nor splits.
+		Drop(enemies[5], 1);
+		s.Wait(1);
+		Assert.Equal(0, Play.Count("Missle"));
+		Assert.Equal(0, HUD.instance.NumberOfMisslesDestroyed);
+		Assert.True(Player.instance.health < 10);
+		// A growing enemy caught by the invulnerable shield pays its price with a money text.
+		Player.instance.emitInvunerable = true;
+		Drop(enemies[4], 1.3f);
+		s.Wait(0.5f);
+		Assert.Contains("text MoneyText(Clone): \"$5\"", s.Show());
+		Assert.Equal(5, HUD.instance.Points);
+		Player.instance.emitInvunerable = false;
+
+		Assert.True(Until(s, () => Nearest("Missle", "Asteroid") != null, 12));
+		GameObject fleet = Drop(SpawnRareEnemies.instance.rareEnemies[3].GetComponent<MotherShip>().fleetShips, 1.5f);
+		Shoot(s, fleet);
+		Assert.False(fleet);
+		s.Wait(0.05f);
+		Assert.Contains("text MoneyText(Clone): \"$10\"", s.Show());
+	}
+
 	[Fact]
 	public void AWaveEndsOnlyOnceNoMissleAsteroidOrRareIsLeft()
 	{
