@@ -11,8 +11,9 @@ public class Item : MonoBehaviour
 	public enum ITEM {SHIELDBOUNS, POINTBOUNS, TRIPLESHOT, SLOW, HEALTH, INCREASEMULTIPLYER, DESTROYALLONSCREEN, BUDDY, 
 		ENERGY, NOENERGYLOST, SEEKINGMISSLE, LAZER, ENERGYSHOT, MINE, FLAK, INVUNERABLE, NONE};
 	public static Item instance;
-	bool isSlow;
-	float slowTimer;
+	// Shared by all items, so the slow outlives the crate that was shot.
+	static bool isSlow;
+	static float slowTimer;
 	
 	public bool startGunTimer;
 	
@@ -84,7 +85,8 @@ public class Item : MonoBehaviour
 			//slows all projectiles
 			else if (itemType == ITEM.SLOW)
 			{
-				instance.isSlow = true;
+				isSlow = true;
+				slowTimer = Time.time;
 			}
 			//adds shields
 			else if (itemType == ITEM.SHIELDBOUNS)
@@ -207,15 +209,13 @@ public class Item : MonoBehaviour
     }
 	
 	/// <summary>
-	/// Slow lasts UpgradeInfo.slowTimer seconds, counted with Time.deltaTime on each SlowUpdate
-	/// tick.
+	/// Slow lasts UpgradeInfo.slowTimer seconds of game time from the pickup (slowTimer).
 	/// </summary>
 	void SlowAllProjectiles()
 	{
 		if (isSlow)
 		{
-			slowTimer += Time.deltaTime;
-			if (slowTimer > UpgradeInfo.instance.slowTimer)
+			if (Time.time - slowTimer > UpgradeInfo.instance.slowTimer)
 			{
 				slowTimer = 0;
 				isSlow = false;
@@ -225,14 +225,13 @@ public class Item : MonoBehaviour
 	
 	public bool GetSlowStatus()
 	{
+		SlowAllProjectiles();
 		return isSlow;
 	}
 
 	public void DropText()
 	{
 		textDrop.text = itemName;
-		// Uses the player's raw quaternion x and y as Euler angles, with only z taken from
-		// eulerAngles.
-		Instantiate(textDrop, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), Quaternion.Euler(player.transform.rotation.x,player.transform.rotation.y,player.transform.eulerAngles.z));
+		Instantiate(textDrop, new Vector3(gameObject.transform.position.x, gameObject.transform.position.y, gameObject.transform.position.z), Quaternion.Euler(player.transform.eulerAngles.x,player.transform.eulerAngles.y,player.transform.eulerAngles.z));
 	}
 }

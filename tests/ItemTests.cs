@@ -186,15 +186,19 @@ public class ItemTests
 	}
 
 	[Fact]
-	public void TheSlowCrateFromTheStartSlowsTheEnemies()
+	public void TheSlowCrateSlowsTheEnemiesForTenSecondsThoughANewCrateDrops()
 	{
 		Session s = Shoot(Play.Game(), "Slow");
 		Assert.True(Item.instance.GetSlowStatus());
+		float end = Time.time + UpgradeInfo.instance.slowTimer;
+		Object.Instantiate(ItemSpawnList.instance.itemDropObject[0], new Vector3(2, 1.5f, 0), Quaternion.identity);
 		s.Wait(9);
 		Enemy enemy = Enemies()[0].GetComponent<Enemy>();
 		float before = enemy.transform.position.magnitude;
-		s.Wait(1);
-		Assert.InRange(before - enemy.transform.position.magnitude, 0.45f * enemy.speed, 0.55f * enemy.speed);
+		s.Wait(0.5f);
+		Assert.InRange(before - enemy.transform.position.magnitude, 0.22f * enemy.speed, 0.28f * enemy.speed);
+		s.Wait(end - Time.time);
+		Assert.False(Item.instance.GetSlowStatus());
 	}
 
 	[Fact]
