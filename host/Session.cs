@@ -96,9 +96,6 @@ namespace Host
 			string problem = Target(name, out go);
 			if (problem != null) return problem;
 			Vector3 p = ScreenPoint(go);
-			// A device's touch lands on a frame that has a physics step, so that scripts which read
-			// touches in FixedUpdate see it begin.
-			if (!Engine.NextFrameSteps && Time.timeScale > 0) Engine.Frame();
 			int n = Frames(seconds);
 			for (int i = 0; i <= n; i++)
 			{

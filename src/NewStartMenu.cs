@@ -95,16 +95,12 @@ public class NewStartMenu : MonoBehaviour {
 		}
 	}
 	
-	/// <summary>
-	/// Runs on the physics tick, so a touch that begins and changes phase between ticks can be
-	/// missed.
-	/// </summary>
-	void FixedUpdate () {
+	void Update () {
 		
 		
 		if (direction == MMOption.Image)
 		{
-			// The picture shows the current option every tick, not only after a press.
+			// The picture shows the current option every frame, not only after a press.
 			guiTexture.texture = difficultyTextures[Attributes.instance.menuAmount];
 		}
 		

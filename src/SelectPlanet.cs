@@ -45,7 +45,7 @@ public class SelectPlanet : MonoBehaviour {
 		}
 	}
 
-	void FixedUpdate()
+	void Update()
 	{
 		if(StartMenu.instance.inPlanetSelect)
 		{

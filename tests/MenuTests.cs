@@ -44,6 +44,12 @@ public class MenuTests
 			Assert.Equal(0, Attributes.instance.menuAmount);
 			Assert.Contains("image MenuImage: menuStart", s.Show());
 		}
+		// Each tap counts, whether or not its frame has a physics step.
+		for (int i = 1; i <= 6; i++)
+		{
+			Press(s, "MenuRight", true);
+			Assert.Equal(i % 6, Attributes.instance.menuAmount);
+		}
 	}
 
 	[Theory]

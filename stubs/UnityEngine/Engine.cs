@@ -366,9 +366,6 @@ namespace UnityEngine
 			return hit.collider != null;
 		}
 
-		/// <summary>Host: whether the coming frame runs a FixedUpdate step.</summary>
-		public static bool NextFrameSteps { get { return fixedTime + FrameTime * Time.timeScale >= 0.02f - 1e-6f; } }
-
 		internal static bool KeyBefore(KeyCode k) { return keysBefore.Contains(k); }
 
 		/// <summary>Host: the seed of Random.</summary>
