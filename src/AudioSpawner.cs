@@ -26,8 +26,8 @@ public class AudioSpawner : MonoBehaviour {
 		audioTime = AC.length;
 		audio.Play();
 		
-		// The object removes itself after one clip length, so a looping clip stops after its first
-		// pass.
-		Destroy(gameObject, audioTime);
+		// The object removes itself after one clip length, unless its clip loops.
+		if (!loop)
+			Destroy(gameObject, audioTime);
 	}
 }

@@ -70,14 +70,15 @@ public class DirectionButtons : MonoBehaviour {
 			Touch touch = Input.GetTouch(i);
 			// check if were pausing
 			if (touch.phase == TouchPhase.Began) {
-				// Only a touch that begins over this button toggles pause; unlike the mouse path,
-				// the icon is not swapped here.
+				// Only a touch that begins over this button toggles pause.
 				if (guiTexture.HitTest(touch.position)) {
 					if (direction == DirectionButton.Pause && SpawnMissles.instance.AllEnemiesDead() == false) { // if its the button and if its clicked once
 						if (Time.timeScale == 0) { // if already paused
+							guiTexture.texture = pauseTexture;
 							Time.timeScale = 1;
 						}
 						else {
+							guiTexture.texture = playTexture;
 							Time.timeScale = 0;
 						}
 					}

@@ -418,9 +418,8 @@ public class HUD : MonoBehaviour
 
 	public void IncreasePoints (float amount)
 	{
-		// The cast applies to amount before the multiply, so moneyMade drops fractions and points
-		// does not. For example, 2.5 at multiplier 3 adds 6 to moneyMade and 7.5 to points.
-		InvasionComplete.instance.moneyMade += (int)amount * multiplier;
+		// moneyMade is whole money, so only the fraction of the multiplied amount is dropped.
+		InvasionComplete.instance.moneyMade += (int)(amount * multiplier);
 		SM.points += amount * multiplier * 1;
 	}
 
@@ -523,7 +522,7 @@ public class HUD : MonoBehaviour
 
 	public void IncreaseEnergyRegainAmount (float amount)
 	{
-		progressIncreaseAmount += amount;
+		progressBarReplenishRate += amount;
 	}
 
 	public float GetPoints ()

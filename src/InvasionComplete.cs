@@ -66,8 +66,7 @@ public class InvasionComplete : MonoBehaviour
 		// WaveNumberString looks zero-based here, so one is added for display: a value of 4 shows
 		// "Invasion 5 Complete!".
 		wave = SpawnMissles.instance.WaveNumberString + 1;
-		// Accuracy is hits divided by misses, not by shots; 30 hits and 10 misses give 300.0%, and
-		// zero misses give Infinity or NaN.
+		// misses counts every shot fired (Player.Fire), so this is hits over shots.
 		accuracy = hits/misses;
 		accuracy *= 100;
 		guitext2.text = "Enemies Killed: " + enemiesKilled.ToString();

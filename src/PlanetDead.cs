@@ -13,6 +13,7 @@ public class PlanetDead : MonoBehaviour {
     {
         if (Player.instance.health <= 0)
         {
+            CancelInvoke("CheckHealth");
             renderer.enabled = true;
             animation.Play();
             HUD.instance.DecreaseShields(7);

@@ -34,8 +34,8 @@ public class Save : MonoBehaviour {
 		float tempMoney = PlayerPrefs.GetFloat("Money");
 		float tempEnem = PlayerPrefs.GetFloat("EnemiesKIA");
 		int tempWave = PlayerPrefs.GetInt("Wave");
-		// Accuracy is stored as hits divided by misses; zero misses gives infinity, and 0/0 gives
-		// NaN, which never wins the comparison below.
+		// misses counts every shot fired, so this is hits over shots; 0/0 gives NaN, which never
+		// wins the comparison below.
 		float currAcc = _hits / _misses;
 		// checks highscores
 		if (_wave > tempWave) {
@@ -76,8 +76,7 @@ public class Save : MonoBehaviour {
 		PlayerPrefs.SetFloat("OverallMisses", overallMisses);
 		
 		float saveTemp4 = PlayerPrefs.GetFloat("OverallAcc");
-		// Lifetime accuracy is recomputed from the summed totals, so 30 hits and 10 misses give 3,
-		// shown as 300 percent.
+		// Lifetime accuracy is recomputed from the summed hits and shots.
 		saveTemp4 = saveTemp2 / saveTemp3;
 		overallAcc = saveTemp4;
 		PlayerPrefs.SetFloat("OverallAcc", overallAcc);

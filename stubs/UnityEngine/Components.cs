@@ -34,6 +34,11 @@ namespace UnityEngine
 			Engine.invokes.Add(new Engine.Invoke { owner = this, method = methodName, next = Time.time + time, rate = repeatRate });
 		}
 
+		public void CancelInvoke(string methodName)
+		{
+			Engine.invokes.RemoveAll(inv => inv.owner == this && inv.method == methodName);
+		}
+
 		public void StartCoroutine(IEnumerator routine)
 		{
 			Engine.StartCoroutine(this, routine);
