@@ -8,11 +8,11 @@ public class Atmosphere : MonoBehaviour {
 		// planetId 1 uses the second texture, and every other id uses the first.
 		if(Attributes.instance.planetId == 1)
 		{
-			renderer.material.mainTexture = (Texture)atmosphere[1];
+			renderer.material.mainTexture = atmosphere[1];
 		}
 		else
 		{
-			renderer.material.mainTexture = (Texture)atmosphere[0];
+			renderer.material.mainTexture = atmosphere[0];
 		}
 		// Only the component is removed, and the texture it picked stays on the renderer.
 		Destroy(this);

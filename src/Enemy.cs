@@ -192,12 +192,10 @@ public class Enemy : MonoBehaviour
 	{
 		// The price becomes the point amount that the following MissleDestroyed calls read.
 		Attributes.instance.enemyPointAmount = price;
-		GameObject instance = (GameObject)Instantiate(textMesh,new Vector2(.5f,.25f), Quaternion.identity);	
+		Instantiate(textMesh,new Vector2(.5f,.25f), Quaternion.identity);
 	}
 	public void ReducePrice ()
 	{
-		float tempPrice = (float)price;
-		tempPrice = tempPrice * .9f;
-		price = (int)tempPrice;
+		price = (int)(price * .9f);
 	}
 }

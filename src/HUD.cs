@@ -253,7 +253,7 @@ public class HUD : MonoBehaviour
 		{
 			if (Time.timeScale == 1)
 			{
-				moneyOnScreen.guiText.text = "$" + SM.points.ToString();
+				moneyOnScreen.text = "$" + SM.points.ToString();
 
 				if (numberOfMisslesAlive <= 0)
 				{
@@ -326,7 +326,7 @@ public class HUD : MonoBehaviour
 
 				if (shields >= 1)
 				{
-					forceField.gameObject.transform.localScale = new Vector3 (2.20522f, 0.001f, 2.20522f);
+					forceField.transform.localScale = new Vector3 (2.20522f, 0.001f, 2.20522f);
 				}
 
 				if (progress >= 1)
@@ -420,7 +420,7 @@ public class HUD : MonoBehaviour
 	{
 		// moneyMade is whole money, so only the fraction of the multiplied amount is dropped.
 		InvasionComplete.instance.moneyMade += (int)(amount * multiplier);
-		SM.points += amount * multiplier * 1;
+		SM.points += amount * multiplier;
 	}
 
 	public void DecreaseShields (int amount)
@@ -431,7 +431,7 @@ public class HUD : MonoBehaviour
 			// Hiding the force field by scaling it to zero is undone only where shields are at
 			// least 1.
 			shields = 0;
-			forceField.gameObject.transform.localScale = new Vector3 (0, 0, 0);
+			forceField.transform.localScale = new Vector3 (0, 0, 0);
 		}
 	}
 
@@ -445,7 +445,7 @@ public class HUD : MonoBehaviour
 		}
 		if (shields >= 1)
 		{
-			forceField.gameObject.transform.localScale = new Vector3 (2.20522f, 0.001f, 2.20522f);
+			forceField.transform.localScale = new Vector3 (2.20522f, 0.001f, 2.20522f);
 		}
 	}
 

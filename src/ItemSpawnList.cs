@@ -11,7 +11,7 @@ public class ItemSpawnList : MonoBehaviour {
     /// least one item.
     /// </summary>
     public void ResetValues() {
-        itemDropObject = new List<UnityEngine.GameObject>();
+        itemDropObject = new List<GameObject>();
         itemDropObject.Add(orginalDropList[0]);
         weaponList.Clear();
     }

@@ -128,7 +128,7 @@ public class NextWaveMenu : MonoBehaviour {
 		// 0, 1 and 3, which means at least four entries.
 		if(this.direction == Direction.Image && SM.CurrentTab != 2)
 		{
-			guiTexture.texture = (Texture)optionTextures[SM.CurrentTab];
+			guiTexture.texture = optionTextures[SM.CurrentTab];
 		}
 		// On device the first touch repeats the OnMouseDown logic. Any change to one path has to
 		// be made to the other as well.

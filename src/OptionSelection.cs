@@ -36,14 +36,14 @@ public class OptionSelection : MonoBehaviour {
 			{
 				SM.effectsVolume = 0f;
 				SM.isSFXMuted = true;
-				guiTexture.texture = (Texture)optionTextures[0];
+				guiTexture.texture = optionTextures[0];
 				playSFX = !playSFX;
 			}
 			else
 			{
 				SM.effectsVolume = 1; 
 				SM.isSFXMuted = false;
-				guiTexture.texture = (Texture)optionTextures[1];
+				guiTexture.texture = optionTextures[1];
 				playSFX = !playSFX;
 			}
 		}
@@ -53,14 +53,14 @@ public class OptionSelection : MonoBehaviour {
 			{
 				SM.musicVolume = 0f;
 				SM.isMusicMuted = true;
-				guiTexture.texture = (Texture)optionTextures[0];	
+				guiTexture.texture = optionTextures[0];	
 				playAudio = !playAudio;
 			}
 			else
 			{
 				SM.musicVolume = 1f;
 				SM.isMusicMuted = false;
-				guiTexture.texture = (Texture)optionTextures[1];
+				guiTexture.texture = optionTextures[1];
 				playAudio = !playAudio;
 			}
 		}
@@ -75,22 +75,22 @@ public class OptionSelection : MonoBehaviour {
 		{
 			if(SM.effectsVolume == 0)
 			{
-				guiTexture.texture = (Texture)optionTextures[0];
+				guiTexture.texture = optionTextures[0];
 			}
 			else
 			{
-				guiTexture.texture = (Texture)optionTextures[1];
+				guiTexture.texture = optionTextures[1];
 			}
 		}
 		else if(direction == Direction.Music)
 		{
 			if(SM.musicVolume == 0)
 			{
-				guiTexture.texture = (Texture)optionTextures[0];
+				guiTexture.texture = optionTextures[0];
 			}
 			else
 			{
-				guiTexture.texture = (Texture)optionTextures[1];
+				guiTexture.texture = optionTextures[1];
 			}
 		}
 		
@@ -116,13 +116,13 @@ public class OptionSelection : MonoBehaviour {
 						if(!playSFX)
 						{
 							SM.effectsVolume = 0f;
-							guiTexture.texture = (Texture)optionTextures[0];
+							guiTexture.texture = optionTextures[0];
 							playSFX = !playSFX;
 						}
 						else
 						{
 							SM.effectsVolume = 1;  
-							guiTexture.texture = (Texture)optionTextures[1];
+							guiTexture.texture = optionTextures[1];
 							playSFX = !playSFX;
 						}
 					}
@@ -131,13 +131,13 @@ public class OptionSelection : MonoBehaviour {
 						if(!playAudio)
 						{
 							SM.musicVolume = 0f;
-							guiTexture.texture = (Texture)optionTextures[0];	
+							guiTexture.texture = optionTextures[0];	
 							playAudio = !playAudio;
 						}
 						else
 						{
 							SM.musicVolume = 1f;
-							guiTexture.texture = (Texture)optionTextures[1];
+							guiTexture.texture = optionTextures[1];
 							playAudio = !playAudio;
 						}
 					}

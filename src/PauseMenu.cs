@@ -63,13 +63,13 @@ public class PauseMenu : MonoBehaviour {
 				{
 					SM.isSFXMuted = false;
 					optionTextures[1] = sfxTextures[1];
-					guiTexture.texture = (Texture)optionTextures[1];
+					guiTexture.texture = optionTextures[1];
 					SM.effectsVolume = 1f;
 				}
 				else if(SM.effectsVolume == 1)
 				{
 					optionTextures[1] = sfxTextures[0];
-					guiTexture.texture = (Texture)optionTextures[1];
+					guiTexture.texture = optionTextures[1];
 					SM.isSFXMuted = true;
 					SM.effectsVolume = 0f;
 				}
@@ -80,14 +80,14 @@ public class PauseMenu : MonoBehaviour {
 				if(SM.musicVolume == 0)
 				{
 					optionTextures[2] = soundTextures[1];
-					guiTexture.texture = (Texture)optionTextures[2];
+					guiTexture.texture = optionTextures[2];
 					SM.isMusicMuted = false;
 					SM.musicVolume = 1f;
 				}
 				else if(SM.musicVolume == 1)
 				{
 					optionTextures[2] = soundTextures[0];
-					guiTexture.texture = (Texture)optionTextures[2];
+					guiTexture.texture = optionTextures[2];
 					SM.isMusicMuted = true;
 					SM.musicVolume = 0f;
 				}
@@ -140,7 +140,7 @@ public class PauseMenu : MonoBehaviour {
 						optionTextures[2] = soundTextures[1];
 					}
 				}
-				guiTexture.texture = (Texture)optionTextures[SM.pauseTab];
+				guiTexture.texture = optionTextures[SM.pauseTab];
 			
 			}
 			
@@ -194,7 +194,7 @@ public class PauseMenu : MonoBehaviour {
 							{
 								SM.isSFXMuted = false;
 								optionTextures[1] = sfxTextures[1];
-								guiTexture.texture = (Texture)optionTextures[1];
+								guiTexture.texture = optionTextures[1];
 								SM.effectsVolume = 1f;
 							}
 							else if(SM.effectsVolume == 1)
@@ -202,7 +202,7 @@ public class PauseMenu : MonoBehaviour {
 								optionTextures[1] = sfxTextures[0];
 								SM.isSFXMuted = true;
 
-								guiTexture.texture = (Texture)optionTextures[1];
+								guiTexture.texture = optionTextures[1];
 								SM.effectsVolume = 0f;
 							}
 						}
@@ -212,14 +212,14 @@ public class PauseMenu : MonoBehaviour {
 							if(SM.musicVolume == 0)
 							{
 								optionTextures[2] = soundTextures[1];
-								guiTexture.texture = (Texture)optionTextures[2];
+								guiTexture.texture = optionTextures[2];
 								SM.isMusicMuted = false;
 								SM.musicVolume = 1f;
 							}
 							else if(SM.musicVolume == 1)
 							{
 								optionTextures[2] = soundTextures[0];
-								guiTexture.texture = (Texture)optionTextures[2];
+								guiTexture.texture = optionTextures[2];
 								SM.isMusicMuted = true;
 								SM.musicVolume = 0f;
 							}

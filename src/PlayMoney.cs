@@ -22,6 +22,6 @@ public class PlayMoney : MonoBehaviour {
         yPos += 0.005f;
         alpha -= 0.005f;
         GetComponent<GUIText>().transform.position = new Vector2(0.5f,yPos);
-        GetComponent<GUIText>().guiText.material.color = new Color(0, 1, 0, alpha);
+        GetComponent<GUIText>().material.color = new Color(0, 1, 0, alpha);
     }
 }

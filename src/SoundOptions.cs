@@ -63,7 +63,7 @@ public class SoundOptions : MonoBehaviour {
 	{
 		if(direction == Direction.Image)
 		{
-			gameObject.guiTexture.texture = (Texture)optionTextures[SM.soundOption];
+			gameObject.guiTexture.texture = optionTextures[SM.soundOption];
 		}
 		// The arrow that would push past either end is hidden, which leaves only valid moves on
 		// screen.
