@@ -238,20 +238,16 @@ public class Achivements : MonoBehaviour
 	public int UpdateAchivements (int variable, string name)
 	{
 		// A missing key reads as 0, so the first save stores the counter itself.
-		int achivementCount = PlayerPrefs.GetInt(name);
-		achivementCount += variable;
-		return achivementCount;
+		return PlayerPrefs.GetInt(name) + variable;
 	}
 	
 	public string DisplayAchivementCount (string name)
 	{
-		int achivementCount = PlayerPrefs.GetInt(name);
-		return "x" + achivementCount.ToString();
+		return "x" + PlayerPrefs.GetInt(name).ToString();
 	}
 	
 	public int DisplayIntAchivementCount (string name)
 	{
-		int achivementCount = PlayerPrefs.GetInt(name);
-		return achivementCount;
+		return PlayerPrefs.GetInt(name);
 	}
 }

@@ -491,8 +491,7 @@ public class Player : MonoBehaviour {
 
         speed = speed < shootingMaxSpeed ? speed + 0.5f : speed;
 
-        float shootingSpeed1 = speed * Time.deltaTime;
-        return shootingSpeed1;
+        return speed * Time.deltaTime;
     }
 
     public float FireRate
@@ -659,7 +658,7 @@ public class Player : MonoBehaviour {
                 randY = Random.Range(-0.8f, -3);
             }
 
-            var clone = Instantiate(mine, new Vector3(randX, randY, 0.0f), Quaternion.identity);
+            Instantiate(mine, new Vector3(randX, randY, 0.0f), Quaternion.identity);
         }
     }
     public int BombsAvailable
@@ -675,8 +674,7 @@ public class Player : MonoBehaviour {
 
     int GrabRandomBulletSpawn()
     {
-        int rand = Random.Range(0, bulletSpawns.Length);
-        return rand;
+        return Random.Range(0, bulletSpawns.Length);
     }
     public void PlayParticleBomb()
     {

@@ -55,35 +55,23 @@ public class Save : MonoBehaviour {
 			PlayerPrefs.SetFloat("EnemiesKIA", enemiesKilled);
 		}
 		// checks overall
-		float saveTemp = PlayerPrefs.GetFloat("OverallKilled"); // overall stored killed
-		saveTemp += _enemiesKilled; // adds this number to it
-		overallKilled = saveTemp;
+		overallKilled = PlayerPrefs.GetFloat("OverallKilled") + _enemiesKilled; // overall stored killed plus this number
 		PlayerPrefs.SetFloat("OverallKilled", overallKilled); // tell prefs to save the total killed as this
 		
-		float saveTemp1 = PlayerPrefs.GetFloat("OverallMoney");
-		saveTemp1 += _moneyMade;
-		overallMoney = saveTemp1;
+		overallMoney = PlayerPrefs.GetFloat("OverallMoney") + _moneyMade;
 		PlayerPrefs.SetFloat("OverallMoney", overallMoney);
 		
-		float saveTemp2 = PlayerPrefs.GetFloat("OverallHits");
-		saveTemp2 += _hits;
-		overallHits = saveTemp2;
+		overallHits = PlayerPrefs.GetFloat("OverallHits") + _hits;
 		PlayerPrefs.SetFloat("OverallHits", overallHits);
 		
-		float saveTemp3 = PlayerPrefs.GetFloat("OverallMisses");
-		saveTemp3 += _misses;
-		overallMisses = saveTemp3;
+		overallMisses = PlayerPrefs.GetFloat("OverallMisses") + _misses;
 		PlayerPrefs.SetFloat("OverallMisses", overallMisses);
 		
-		float saveTemp4 = PlayerPrefs.GetFloat("OverallAcc");
 		// Lifetime accuracy is recomputed from the summed hits and shots.
-		saveTemp4 = saveTemp2 / saveTemp3;
-		overallAcc = saveTemp4;
+		overallAcc = overallHits / overallMisses;
 		PlayerPrefs.SetFloat("OverallAcc", overallAcc);
 		
-		int saveTemp5 = PlayerPrefs.GetInt("OverallWave");
-		saveTemp5 += _wave;
-		overallWave = saveTemp5;
+		overallWave = PlayerPrefs.GetInt("OverallWave") + _wave;
 		PlayerPrefs.SetInt("OverallWave", overallWave);
 	}
 	/// <summary>

@@ -62,12 +62,10 @@ public class SplitEnemy : MonoBehaviour {
 				position.Normalize(); // then push it to a vector3
 				// if the item slow down is enabled
 				if (Item.instance.GetSlowStatus()) { // if the item slow is enabled
-					float speed1 = speed * 0.5f * Time.deltaTime; // the speed gets multipled by 0.5 AND
-					trans.position += position * speed1; // time
+					trans.position += position * (speed * 0.5f * Time.deltaTime); // the speed gets multipled by 0.5 AND time
 				}
 				else { // if item not enabled
-					float v_magnitude = speed * Time.deltaTime; // you normally move at the regular speed
-					transform.position += position * v_magnitude; // with this equasion
+					transform.position += position * (speed * Time.deltaTime); // you normally move at the regular speed
 				}
 			}
 		}	
