@@ -105,12 +105,12 @@ public class DirectionButtons : MonoBehaviour {
 			}
 		}
 		// nothing pressed
-		int touchCount1 = 0;
+		int activeTouches = 0;
 		foreach(Touch touch in Input.touches) {
-            if(touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled) touchCount1++;
+            if(touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled) activeTouches++;
 			// The check sits inside the loop, so the speed is only zeroed when the first touch has
 			// ended or been cancelled; with no touches, it is never reset.
-			if (touchCount1 == 0) {
+			if (activeTouches == 0) {
 				Attributes.instance.playerMovementSpeed = 0;
 			}
         }

@@ -26,8 +26,8 @@ public class FleetShip : MonoBehaviour
 		audio.volume = StartMenu.instance.effectsVolume;
 		
 		// Integer Range(0,2) returns 0 or 1, giving an even chance of either spin direction.
-		int goLeftOrRightFloat = UnityEngine.Random.Range(0,2);
-		if(goLeftOrRightFloat == 0)
+		int rotateInt = UnityEngine.Random.Range(0,2);
+		if(rotateInt == 0)
 			goLeftOrRight = true;
 		else
 			goLeftOrRight = false;

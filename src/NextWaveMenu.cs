@@ -134,11 +134,11 @@ public class NextWaveMenu : MonoBehaviour {
 		// be made to the other as well.
 		if (Input.touchCount > 0)
 		{
-			Touch test = Input.touches[0];
+			Touch touch = Input.touches[0];
 			
-			if(test.phase == TouchPhase.Began)
+			if(touch.phase == TouchPhase.Began)
 			{	
-				if(guiTexture.HitTest(test.position))
+				if(guiTexture.HitTest(touch.position))
 				{	
 					if(direction == Direction.Left)
 					{

@@ -96,11 +96,11 @@ public class OptionSelection : MonoBehaviour {
 		
 		if (Input.touchCount > 0)
 		{
-			Touch test = Input.touches[0];
+			Touch touch = Input.touches[0];
 			
-			if(test.phase == TouchPhase.Began)
+			if(touch.phase == TouchPhase.Began)
 			{	
-				if(guiTexture.HitTest(test.position))
+				if(guiTexture.HitTest(touch.position))
 				{	
 					// Unlike OnMouseDown, the touch path never sets isSFXMuted or isMusicMuted, so
 					// the pause menu, which reads those flags, may show something different.

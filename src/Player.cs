@@ -592,37 +592,37 @@ public class Player : MonoBehaviour {
     public void KillAll()
     {
         Instantiate(planetDeadAudio, playerTrans.position, Quaternion.identity);
-        GameObject[] required = GameObject.FindGameObjectsWithTag("Missle");
-        if (required.Length > 0)
+        GameObject[] missles = GameObject.FindGameObjectsWithTag("Missle");
+        if (missles.Length > 0)
         {
-            for (int i = 0; i < required.Length; i++)
+            for (int i = 0; i < missles.Length; i++)
             {
-                Destroy(required[i]);
+                Destroy(missles[i]);
             }
 
         }
-        GameObject[] required2 = GameObject.FindGameObjectsWithTag("Asteroid");
-        if (required2.Length > 0)
+        GameObject[] asteroids = GameObject.FindGameObjectsWithTag("Asteroid");
+        if (asteroids.Length > 0)
         {
-            for (int i = 0; i < required2.Length; i++)
+            for (int i = 0; i < asteroids.Length; i++)
             {
-                Destroy(required2[i]);
+                Destroy(asteroids[i]);
             }
         }
-        GameObject[] required3 = GameObject.FindGameObjectsWithTag("Item");
-        if (required3.Length > 0)
+        GameObject[] items = GameObject.FindGameObjectsWithTag("Item");
+        if (items.Length > 0)
         {
-            for (int i = 0; i < required3.Length; i++)
+            for (int i = 0; i < items.Length; i++)
             {
-                Destroy(required3[i]);
+                Destroy(items[i]);
             }
         }
-        GameObject[] required4 = GameObject.FindGameObjectsWithTag("Bullet");
-        if (required4.Length > 0)
+        GameObject[] bullets = GameObject.FindGameObjectsWithTag("Bullet");
+        if (bullets.Length > 0)
         {
-            for (int i = 0; i < required4.Length; i++)
+            for (int i = 0; i < bullets.Length; i++)
             {
-                Destroy(required4[i]);
+                Destroy(bullets[i]);
             }
         }
     }
