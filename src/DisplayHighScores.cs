@@ -17,7 +17,7 @@ public class DisplayHighScores : MonoBehaviour {
 		}
 		else if (textToDisplay == TextToDisplay.OverallAc) {
 			// F0 rounds the percentage to a whole number.
-			guiText.text = "Accuracy: " + Save.instance.GetOverallAct().ToString("F0") + " %";
+			guiText.text = "Accuracy: " + Save.instance.GetOverallAcc().ToString("F0") + " %";
 		}
 		else if (textToDisplay == TextToDisplay.Acc) {
 			guiText.text = "Accuracy: " + Save.instance.GetBestAcc().ToString("F0") + "%";

@@ -231,11 +231,11 @@ public class HUD : MonoBehaviour
 		}
 		else if (lazerGunStart)
 		{
-			LazerTimeSeeker ();
+			LazerGunTime ();
 		}
 		else if (energyGunStart)
 		{
-			EnergyTimeSeeker ();
+			EnergyGunTime ();
 		}
 		else if (flakGunStart)
 		{
@@ -385,7 +385,7 @@ public class HUD : MonoBehaviour
 		}
 	}
 
-	public void LazerTimeSeeker ()
+	public void LazerGunTime ()
 	{
 		runGunTimer -= Time.deltaTime;
 		maxGunTimer = Weapon.instance.LaserTime;
@@ -398,7 +398,7 @@ public class HUD : MonoBehaviour
 		}
 	}
 
-	public void EnergyTimeSeeker ()
+	public void EnergyGunTime ()
 	{
 		runGunTimer -= Time.deltaTime;
 		maxGunTimer = Weapon.instance.EnergyTime;
@@ -510,7 +510,7 @@ public class HUD : MonoBehaviour
 		}
 	}
 
-	public void IncreaseEnemy (float amount)
+	public void IncreaseEnergy (float amount)
 	{
 		// This adds to progress, capped at 1.
 		progress += amount;

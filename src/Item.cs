@@ -79,7 +79,7 @@ public class Item : MonoBehaviour
 				HUD.instance.seekerGunStart = false;
 				HUD.instance.lazerGunStart = false;
 				HUD.instance.flakGunStart = false;
-				HUD.instance.IncreaseEnemy(0.1f);
+				HUD.instance.IncreaseEnergy(0.1f);
 				HUD.instance.tripleGunStart = true;
 			}
 			//slows all projectiles
@@ -147,7 +147,7 @@ public class Item : MonoBehaviour
 				HUD.instance.tripleGunStart = false;
 				HUD.instance.lazerGunStart = false;
 				HUD.instance.flakGunStart = false;
-				HUD.instance.IncreaseEnemy(0.1f);
+				HUD.instance.IncreaseEnergy(0.1f);
 				HUD.instance.seekerGunStart = true;
 			}
 			//lazer
@@ -160,7 +160,7 @@ public class Item : MonoBehaviour
 				HUD.instance.seekerGunStart = false;
 				HUD.instance.tripleGunStart = false;
 				HUD.instance.flakGunStart = false;
-				HUD.instance.IncreaseEnemy(0.1f);
+				HUD.instance.IncreaseEnergy(0.1f);
 				HUD.instance.lazerGunStart = true;
 			}
 			//energy shot
@@ -173,7 +173,7 @@ public class Item : MonoBehaviour
 				HUD.instance.tripleGunStart = false;
 				HUD.instance.lazerGunStart = false;
 				HUD.instance.flakGunStart = false;
-				HUD.instance.IncreaseEnemy(0.1f);
+				HUD.instance.IncreaseEnergy(0.1f);
 				HUD.instance.energyGunStart = true;
 			}
 			//flak
@@ -186,7 +186,7 @@ public class Item : MonoBehaviour
 				HUD.instance.seekerGunStart = false;
 				HUD.instance.tripleGunStart = false;
 				HUD.instance.lazerGunStart = false;
-				HUD.instance.IncreaseEnemy(0.1f);
+				HUD.instance.IncreaseEnergy(0.1f);
 				HUD.instance.flakGunStart = true;
 			}
 			//mine

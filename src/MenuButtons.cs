@@ -18,12 +18,11 @@ public class MenuButtons : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Difficulty enlarges the button but sets no flag; Music and Effects do nothing beyond
-	/// enlarging.
+	/// Each press shrinks the button a little; Music and Effects do nothing beyond that.
 	/// </summary>
 	void OnMouseDown()
 	{
-		StartMenu.instance.IncreaseSize(gameObject);
+		StartMenu.instance.DecreaseSize(gameObject);
 		if (mmButton == MMButton.Start)
 		{
 			StartMenu.instance.startButtonPressed = true;
@@ -58,7 +57,7 @@ public class MenuButtons : MonoBehaviour {
 			if(t.phase == TouchPhase.Began){
 				if (guiTexture.HitTest(t.position))
 				{
-					StartMenu.instance.IncreaseSize(gameObject);
+					StartMenu.instance.DecreaseSize(gameObject);
 					if (mmButton == MMButton.Start)
 					{
 						StartMenu.instance.startButtonPressed = true;

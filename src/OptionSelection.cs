@@ -24,7 +24,7 @@ public class OptionSelection : MonoBehaviour {
 		if(direction == Direction.Return)
 		{
 			StartMenu.instance.inPlanetSelect = false;
-			StartMenu.instance.IncreaseSize(this.gameObject);
+			StartMenu.instance.DecreaseSize(this.gameObject);
 			SM.ChangeSubMenuState (StartMenu.SUBMENUSTATE.STARTMENU);
 	 		Application.LoadLevel("NewStartMenu");
 		}
@@ -106,7 +106,7 @@ public class OptionSelection : MonoBehaviour {
 					// the pause menu, which reads those flags, may show something different.
 					if(direction == Direction.Return)
 					{
-						StartMenu.instance.IncreaseSize(this.gameObject);
+						StartMenu.instance.DecreaseSize(this.gameObject);
 						SM.ChangeSubMenuState (StartMenu.SUBMENUSTATE.STARTMENU);
 				 		Application.LoadLevel("NewStartMenu");
 						SM.inPlanetSelect = false;

@@ -105,7 +105,7 @@ public class Save : MonoBehaviour {
 		return accuracy * 100;
 	}
 	// Get Totals
-	public float GetOverallAct() {
+	public float GetOverallAcc() {
 		return overallAcc * 100;
 	}
 	public float GetOverallKilled() {

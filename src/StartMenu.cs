@@ -188,28 +188,10 @@ public class StartMenu : MonoBehaviour {
 			InvasionComplete.instance.enableTimer = true;
 		}
 	}
-	public void IncreaseSize(GameObject go)
-	{
-		// Despite the name this shrinks the inset by 5%: a 100x50 inset at (20,10) becomes 95x47.5
-		// at (19,9.5).
-		float increaseSize = 0.95f;
-		float currentWidth = go.guiTexture.pixelInset.width;
-		float currentHeight = go.guiTexture.pixelInset.height;
-		float currentX = go.guiTexture.pixelInset.x;
-		float currentY = go.guiTexture.pixelInset.y;
-		
-		currentWidth *= increaseSize;
-		currentHeight *= increaseSize;
-		currentX *= increaseSize;
-		currentY *= increaseSize;
-
-		go.guiTexture.pixelInset = new Rect(currentX, currentY, currentWidth, currentHeight);
-	}
 	public void DecreaseSize(GameObject go)
 	{
-		// Despite the name this grows the inset by 5%, scaling both position and size, so it
-		// reverses IncreaseSize only roughly.
-		float decreaseSize = 1.05f;
+		// Shrinks the inset by 5%: a 100x50 inset at (20,10) becomes 95x47.5 at (19,9.5).
+		float decreaseSize = 0.95f;
 		float currentWidth = go.guiTexture.pixelInset.width;
 		float currentHeight = go.guiTexture.pixelInset.height;
 		float currentX = go.guiTexture.pixelInset.x;
@@ -219,6 +201,23 @@ public class StartMenu : MonoBehaviour {
 		currentHeight *= decreaseSize;
 		currentX *= decreaseSize;
 		currentY *= decreaseSize;
+
+		go.guiTexture.pixelInset = new Rect(currentX, currentY, currentWidth, currentHeight);
+	}
+	public void IncreaseSize(GameObject go)
+	{
+		// Grows the inset by 5%, scaling both position and size, so it reverses DecreaseSize only
+		// roughly.
+		float increaseSize = 1.05f;
+		float currentWidth = go.guiTexture.pixelInset.width;
+		float currentHeight = go.guiTexture.pixelInset.height;
+		float currentX = go.guiTexture.pixelInset.x;
+		float currentY = go.guiTexture.pixelInset.y;
+		
+		currentWidth *= increaseSize;
+		currentHeight *= increaseSize;
+		currentX *= increaseSize;
+		currentY *= increaseSize;
 		
 		
 		go.guiTexture.pixelInset = new Rect(currentX, currentY, currentWidth, currentHeight);

@@ -192,6 +192,6 @@ public class PauseGameOverTests
 		Assert.Equal(15, save.GetOverallKilled());
 		Assert.Equal(100, save.GetOverallMoney());
 		Assert.Equal(5, save.GetOverallWaves());
-		Assert.Equal(15f / 21 * 100, save.GetOverallAct(), 3);
+		Assert.Equal(15f / 21 * 100, save.GetOverallAcc(), 3);
 	}
 }
