@@ -60,10 +60,16 @@ namespace UnityEngine
 			return go;
 		}
 
-		/// <summary>Drops every object and pending task and starts the named scene.</summary>
+		/// <summary>Drops every object and pending task and starts the named scene, as a fresh start of
+		/// the player: the scripts' static fields are cleared too.</summary>
 		public static void Reset(string scene)
 		{
 			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				if (a.GetName().Name == "Assembly-CSharp")
+					foreach (Type t in a.GetTypes())
+						foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+							if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 			objects.Clear(); invokes.Clear(); routines.Clear(); doomed.Clear(); touching.Clear();
 			KeysHeld.Clear(); keysBefore.Clear(); Touches = new Touch[0]; MouseDown = MouseUp = null;
 			Time.timeScale = 1; Time.time = 0; fixedTime = 0; frame = 0; pendingLevel = null;
