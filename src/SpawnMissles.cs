@@ -178,19 +178,19 @@ public class SpawnMissles : MonoBehaviour {
 	/// </summary>
 	public bool AllEnemiesDead()
 	{
-		GameObject[] missleAreLeftG = GameObject.FindGameObjectsWithTag("Missle");
-		GameObject[] missleAreLeftA = GameObject.FindGameObjectsWithTag("Asteroid");
-		GameObject[] missleAreLeftR = GameObject.FindGameObjectsWithTag("Rare");
+		GameObject[] misslesLeft = GameObject.FindGameObjectsWithTag("Missle");
+		GameObject[] asteroidsLeft = GameObject.FindGameObjectsWithTag("Asteroid");
+		GameObject[] raresLeft = GameObject.FindGameObjectsWithTag("Rare");
 		
-		if(missleAreLeftG.Length != 0)
+		if(misslesLeft.Length != 0)
 		{
 			return false;
 		}
-		if(missleAreLeftA.Length != 0)
+		if(asteroidsLeft.Length != 0)
 		{
 			return false;
 		}
-		if(missleAreLeftR.Length != 0)
+		if(raresLeft.Length != 0)
 		{
 			return false;
 		}
